@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SetAnimationTrigger : MonoBehaviour {
+    public string triggerName = "idle";
+
+    void Start() {
+        GetComponent<Animator>().SetTrigger(triggerName);
+    }
+}
