@@ -114,6 +114,7 @@ public class Rating : MonoBehaviour {
 
             audioSource.clip = ratingSounds[stars - 1];
             audioSource.Play();
+            StartCoroutine(StarReaction(stars - 1));
         }
 
         switch (stars) {

@@ -28,6 +28,7 @@ public class Spawn : MonoBehaviour {
     Transform newObject;
     Vector3[] angles = new Vector3[] { new Vector3(0, 0, 0), new Vector3(0, 90, 0), new Vector3(0, 180, 0), new Vector3(0, 270, 0) };
     bool wasDisabled; //has to do with respawning a character
+    bool banker; //a banker point spawns a civilian that is a banker
     #endregion
 
     void OnEnable() {
@@ -51,8 +52,10 @@ public class Spawn : MonoBehaviour {
         Vector3 rotation = transform.eulerAngles;
 
         // definir aleatoriedade de spawn
-        if (ObjectToSpawn == SpawnObjects.banker)
+        if (ObjectToSpawn == SpawnObjects.banker) {
             ObjectToSpawn = SpawnObjects.civilian;
+            banker = true;
+        }
 
         if (ObjectToSpawn == SpawnObjects.cactus || ObjectToSpawn == SpawnObjects.rock)
             if (!Level.manager.freeTiles.Contains(transform.position)) {
@@ -88,7 +91,7 @@ public class Spawn : MonoBehaviour {
             civilianComp.isInside = isInside;
             civilianComp.onToilet = onToilet;
 
-            if (ObjectToSpawn == SpawnObjects.banker)
+            if (banker)
                 civilianComp.banker = true;            
         } else if (ObjectToSpawn == SpawnObjects.piano) { //if it is another object
             newObject = objectPool.instantiate(objectPool.piano, position, rotation);
