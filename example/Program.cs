@@ -2,7 +2,6 @@
 // taps the buttons, draws the gizmos and prints what the scripts did.
 using System;
 using System.Linq;
-using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
 
