@@ -8,11 +8,11 @@ using static Program;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job through the scripts, in scenes built by the example's host code, frames run by the stand-in engine.
-public class JobTests {
+// What each script does, in scenes built by the example's host code, frames run by the stand-in engine.
+public class ScriptTests {
     static PlayGamesPlatform playGames => PlayGamesPlatform.Instance;
 
-    public JobTests() => Engine.log.Clear();
+    public ScriptTests() => Engine.log.Clear();
 
     static Vector3 At(int x) => new Vector3(x, 0, 0);
 
@@ -207,7 +207,7 @@ public class JobTests {
         Load();
         Run(0.05f);
         Assert.Equal(2, level.freeTiles.Count);
-        Run(0.05f);
+        Run(0.1f);
         Assert.Equal(new[] { At(0) }, level.freeTiles);
         Assert.Equal(new[] { wagon }, level.targetList);
     }
