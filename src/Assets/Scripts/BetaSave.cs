@@ -4,8 +4,8 @@ public class BetaSave : MonoBehaviour {
 
     private void Start () {
         if(GetComponent<UnityEngine.UI.Text>() != null){
-            string tileName = GetComponent<UnityEngine.UI.Text>().text;
-            PlayerPrefs.SetInt(tileName,1);
+            string key = GetComponent<UnityEngine.UI.Text>().text;
+            PlayerPrefs.SetInt(key,1);
         }
     }
 
