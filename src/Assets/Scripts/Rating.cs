@@ -37,7 +37,6 @@ public class Rating : MonoBehaviour {
     #region Continue button
     public void Continue() {
         PlayerPrefs.SetInt("rating_final", 1);
-        int scoreAnalytics = score;
 
         if (didVote()) {
             if (score > 3)
@@ -47,7 +46,7 @@ public class Rating : MonoBehaviour {
 
             Debug.Log("Sending score of: " + score + " stars to Analytics...");
             Analytics.CustomEvent("rating", new Dictionary<string, object> {
-                { "score", scoreAnalytics }
+                { "score", score }
             });
         } else {
             Skip();
