@@ -11,7 +11,7 @@ public class SwitchBuildings : MonoBehaviour {
         }
 
         if (buildings.Length > 0) {
-            int random = UnityEngine.Random.Range(0, 2);
+            int random = Random.Range(0, 2);
 
             if (random == 0) {
                 buildings[0].position = originalPositions[1];
